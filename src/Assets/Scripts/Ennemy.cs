@@ -17,7 +17,7 @@ public class Ennemy : MonoBehaviour {
         int r = Random.Range(0, 2);
         if (r == 0) { anim.SetTrigger("isNote"); }
         else { anim.SetTrigger("isOeil"); }
-        float angle = (180 / (Mathf.PI) * Mathf.Acos(transform.position.x / 100));
+        float angle = (180 / (Mathf.PI) * Mathf.Acos(transform.position.x / transform.position.magnitude));
         if (transform.position.y < 0) { angle = 180 + (180 - angle); }
         if (angle > 45 && angle <= 135)
         {

@@ -72,7 +72,8 @@ public class GestionSons : MonoBehaviour {
 
     public void playGroup(char letter)
     {
-        
+        audio.clip = m_samples[letter % m_samples.Count];
+        audio.Play();
     }
 
     public bool spike()

@@ -43,7 +43,7 @@ public class Level : MonoBehaviour {
         string seed = string.Empty;
         for (int i = 0; i < length; i++)
         {
-            seed += random.Next(48, 126);
+            seed += (char)random.Next(48, 126);
         }
         return seed;
     }
