@@ -30,7 +30,6 @@ public class Object
     public static void Destroy(Object obj) => Engine.doomed.Add(obj);
 }
 
-[AttributeUsage(AttributeTargets.Field)]
 public class SerializeField : Attribute { }
 
 public class GameObject : Object

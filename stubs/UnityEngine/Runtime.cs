@@ -58,8 +58,8 @@ public class BoxCollider2D : Collider2D { }
 
 public class Animator : Component
 {
-    public List<string> triggers = new();
-    public void SetTrigger(string name) => triggers.Add(name);
+    public string triggers = "";
+    public void SetTrigger(string name) => triggers += name + " ";
 }
 
 public class Sprite : Object { }
