@@ -68,7 +68,7 @@ public static class Scenes
         return bullet;
     }
 
-    public static Ennemy EnemyPrefab(string name)
+    static Ennemy EnemyPrefab(string name)
     {
         var enemy = Body<Ennemy>(name, "Enemy", true);
         enemy.gameObject.AddComponent<Animator>();
