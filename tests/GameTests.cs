@@ -61,10 +61,12 @@ public class GameTests
     {
         Load("TestScene");
         var game = Scenes.Find<GameManagement>();
-        Assert.Equal((0, 10, 1), (Get<int>(game, "points"), Life, game.NumberOfEnnemiesPerWave));
+        Assert.Equal((10, 1), (Life, game.NumberOfEnnemiesPerWave));
         var enemy = Assert.Single(Named("Ennemy"));
         Assert.Contains(enemy.name, new[] { "EnnemyRed(Clone)", "EnnemyBlue(Clone)", "EnnemyGreen(Clone)", "EnnemyYellow(Clone)" });
         Assert.Equal(20, enemy.transform.position.magnitude, 3);
+        Run(49);
+        Assert.Equal(10, Get<float>(game, "points"), 3);
     }
 
     [Fact]
@@ -87,10 +89,10 @@ public class GameTests
     {
         Load("TestScene");
         var music = Scenes.Find<AudioSource>();
-        music.clip = Scenes.Beat("Bass", 10);
+        music.clip = new AudioClip();
         Run(30);
         Assert.Single(Named("Ennemy"));
-        music.clip = new AudioClip();
+        music.clip = Scenes.Beat("Bass", 10);
         Run(26);
         Assert.Equal(2, Named("Ennemy").Count);
     }
@@ -133,6 +135,9 @@ public class GameTests
         Stick(0, 1);
         Run(1, 2);
         Assert.Equal((90, "AttackUp"), (Scenes.Find<Player>().transform.rotation.angle, Sprite));
+        Run(1, 2, 7);
+        Run(1);
+        Run(1, 7);
         Run(1);
         Assert.Equal("Up", Sprite);
     }
@@ -160,8 +165,9 @@ public class GameTests
         Load("TestScene");
         var enemy = Named("Ennemy")[0];
         enemy.transform.position = new Vector3(0.5f, 0);
+        int score = Player.score;
         Run(1);
-        Assert.Equal((5, "Life : 5"), (Life, UIBPM.life));
+        Assert.Equal((5, "Life : 5", score), (Life, UIBPM.life, Player.score));
         Assert.DoesNotContain(enemy, Engine.scene);
     }
 
@@ -181,7 +187,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AnEnemyWalksInIgnoresEnemiesAndScoresOnTouchingAnythingElse()
+    public void AnEnemyWalksInIgnoresEnemiesAndScoresWhenABulletTouchesIt()
     {
         Load("TestScene");
         var enemy = NewEnemy(-10, 0);

@@ -31,7 +31,6 @@ public static class Input
     static int Button(KeyCode key) => ((int)key - 330) % 20;
     public static bool GetKey(KeyCode key) => now.Contains(Button(key));
     public static bool GetKeyDown(KeyCode key) => GetKey(key) && !before.Contains(Button(key));
-    public static bool GetKeyUp(KeyCode key) => !GetKey(key) && before.Contains(Button(key));
 }
 
 public static class Debug

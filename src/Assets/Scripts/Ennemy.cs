@@ -56,7 +56,7 @@ public class Ennemy : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag != "Enemy")
+        if (other.tag == "Bullet")
         {
             Player.score+=50;
             Destroy(gameObject);

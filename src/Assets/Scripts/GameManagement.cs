@@ -5,7 +5,7 @@ public class GameManagement : MonoBehaviour
     public bool isPaused { get; set; }
 
     [SerializeField]
-    private int points;
+    private float points;
 
 
     [SerializeField]
@@ -59,7 +59,7 @@ public class GameManagement : MonoBehaviour
 			}
 		}
 		if (!isPaused) {
-			points += (int)(POINTS_PAR_SECONDES * Time.deltaTime);
+			points += POINTS_PAR_SECONDES * Time.deltaTime;
 			if (player.isDead()){
 				StopGame();
 			}

@@ -47,7 +47,7 @@ public class GestionSons : MonoBehaviour {
         {
             float intensite = BandVol(20, RUSH_DURATION);
             Debug.Log(intensite);
-            if (intensite < SPIKE_VALUE_UP && intensite > SPIKE_VALUE_DOWN)
+            if (intensite > SPIKE_VALUE_UP || intensite < SPIKE_VALUE_DOWN)
             {
 				isSpike = true;
             }
