@@ -81,15 +81,15 @@ public class Player : MonoBehaviour
             onAttack = false;
         }
 
-        float hor = CrossPlatformInputManager.GetAxis("Vertical");
-        float ver = CrossPlatformInputManager.GetAxis("Horizontal");
+        float ver = CrossPlatformInputManager.GetAxis("Vertical");
+        float hor = CrossPlatformInputManager.GetAxis("Horizontal");
 
         float angle = 0f;
 
-        if (ver != 0 || hor != 0)
+        if (hor != 0 || ver != 0)
         {
-            angle = 90 * (1 - ver);
-            if (hor <= 0)
+            angle = 90 * (1 - hor);
+            if (ver <= 0)
             {
                 angle = 180 + (180 - angle);
             }
