@@ -7,7 +7,7 @@ public class GestionSons : MonoBehaviour {
     public List<AudioClip> m_samples;
     private float m_lastTime;
 
-    private const float RUSH_DURATION = 30.0f;
+    private const float SPIKE_FREQUENCY_MAX = 30.0f;
 
     private const int SAMPLE_DE_BASE = 0;
 
@@ -45,7 +45,7 @@ public class GestionSons : MonoBehaviour {
     {
         if (Time.time - m_lastTime > 0.5)
         {
-            float intensite = BandVol(20, RUSH_DURATION);
+            float intensite = BandVol(20, SPIKE_FREQUENCY_MAX);
             Debug.Log(intensite);
             if (intensite > SPIKE_VALUE_UP || intensite < SPIKE_VALUE_DOWN)
             {
