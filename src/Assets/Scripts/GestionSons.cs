@@ -67,7 +67,7 @@ public class GestionSons : MonoBehaviour {
         {
             sum += freqData[i];
         }
-        return sum / (float)(n2 - n1 + 1);
+        return sum / (n2 - n1 + 1);
     }
 
     public void playGroup(char letter)
